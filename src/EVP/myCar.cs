@@ -17,7 +17,7 @@ namespace EVP
 			// into this one through the static EngineScript.racePressed.
 			racePressedSpeed=false;
 			EngineScript.racePressed=false;
-			if (PlayerPrefs.GetInt("volume")==1) {
+			if (PlayerPrefs.GetInt("volume",1)==1) {
 			  	AudioListener.volume = 1;
 			} else {
 				AudioListener.volume = 0;
