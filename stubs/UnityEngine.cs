@@ -41,12 +41,12 @@ namespace UnityEngine
 		}
 
 		public GameObject gameObject => this;
-		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		internal bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public void SetActive(bool value) => activeSelf = value;
 		public bool CompareTag(string tag) => this.tag == tag;
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 		internal Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
-		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+		internal T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
 		internal Component AddComponent(Type type)
 		{
@@ -88,7 +88,7 @@ namespace UnityEngine
 	public class Transform : Component
 	{
 		Vector3 angles, local;
-		public Transform parent { get; private set; }
+		internal Transform parent { get; private set; }
 		readonly List<Transform> children = new List<Transform>();
 
 		public Vector3 localPosition { get => local; set => local = value; }
@@ -167,7 +167,7 @@ namespace UnityEngine
 
 	public struct Color
 	{
-		public float r, g, b, a;
+		public float a;
 	}
 
 	public static class Time
@@ -451,7 +451,7 @@ namespace UnityEngine.UI
 
 	public class Image : Behaviour
 	{
-		public Color color = new Color { r = 1, g = 1, b = 1, a = 1 };
+		public Color color = new Color { a = 1 };
 		public Transform rectTransform => transform;
 	}
 }

@@ -49,6 +49,4 @@ public abstract class GameTest : IDisposable
 	protected static Vector3 Position(string name) => GameObject.Find(name).transform.position;
 	protected static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
 	protected static int Pref(string key) => PlayerPrefs.GetInt(key);
-
-	protected static int Count(string text, string part) => text.Split(part).Length - 1;
 }
