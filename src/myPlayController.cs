@@ -163,7 +163,7 @@ public class myPlayController : MonoBehaviour {
 		
 		// Free fly settings are applied before the level branches, so a nonzero levelno still
 		// overrides them; the freeflight check below runs last and wins.
-		if (PlayerPrefs.GetInt("freefly")==1) {
+		if (PlayerPrefs.GetInt("freeflight")==1) {
 			no_of_cars = 23;
 			levelTime = 1000;
 		}
