@@ -39,7 +39,7 @@ public static class Program
 		}
 		else if (w[0] == "key" && (w.Length == 2 || w.Length == 3) && Enum.TryParse(w[1], true, out KeyCode key) && Enum.IsDefined(key)
 			&& (w.Length == 2 || Frames(w[2], out frames)))
-			Input.Press(key, frames = Math.Max(frames, 1));
+			Input.Press(key, Math.Max(frames, 1));
 		else if (w[0] == "wait" && w.Length == 2 && Frames(w[1], out frames)) { }
 		else if (w[0] == "show" && w.Length == 1) Show();
 		else
