@@ -172,7 +172,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float time { get; internal set; }
+		public static float time => (float)Engine.clock;
 		public static float deltaTime { get; internal set; }
 		public static float timeScale = 1;
 	}
@@ -329,7 +329,6 @@ namespace UnityEngine
 		{
 			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 			PlayerPrefs.Load(prefsFile);
-			Time.time = 0;
 			clock = 0;
 			Time.timeScale = 1;
 			AudioListener.volume = 1;
@@ -372,8 +371,7 @@ namespace UnityEngine
 			foreach (var body in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Rigidbody>()).ToList())
 				body.Step(Time.deltaTime);
 			clock += Time.deltaTime;
-			Time.time = (float)clock;
-			foreach (var c in invokes.Where(Due).ToList())
+			foreach (var c in invokes.Where(c => Due(c.at)).ToList())
 			{
 				if (!invokes.Contains(c)) continue;
 				if (c.repeat > 0) c.at += c.repeat; else invokes.Remove(c);
@@ -397,7 +395,6 @@ namespace UnityEngine
 			}
 		}
 
-		static bool Due(Call c) => Due(c.at);
 		static bool Due(double at) => at <= clock + 1e-4;
 
 		static void Remove(GameObject g)
