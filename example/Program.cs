@@ -58,9 +58,10 @@ public static class Program
 	}
 
 	// A button press or a contact: METHOD on each script of OBJECT, with OTHER's Collider or Collision.
-	// It comes after the scripts' Update in a frame, so what it destroys or loads is done before the next.
+	// It comes after the scripts' Start and Update in a frame, so what it destroys or loads is done before the next.
 	static string Send(string name, string method, string otherName)
 	{
+		if (Engine.fresh) Engine.Frame();
 		var target = GameObject.Find(name);
 		var other = otherName == null ? null : GameObject.Find(otherName);
 		if (target == null || otherName != null && other == null) return "no active object " + (target == null ? name : otherName);

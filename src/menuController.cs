@@ -469,7 +469,7 @@ public class menuController : MonoBehaviour {
 
 		}else
 		{
-			videoButton.SetActive(false);
+			videoButton.SetActive(lockText.enabled);
 		}
 	}
 	/// <summary>
@@ -503,6 +503,9 @@ public class menuController : MonoBehaviour {
 		{
 			videoButton.SetActive(false);
 
+		}else
+		{
+			videoButton.SetActive(lockText.enabled);
 		}
 
 	}

@@ -468,9 +468,9 @@ public class myPlayController : MonoBehaviour {
 			}
 			// Stops the countdown so dec cannot set game over after the kill target is reached.
 			CancelInvoke ("dec");
-			// Relies on flight and instruction having been found in Start; stopInst makes this run
-			// once.
-			if(Application.loadedLevel==1 && !stopInst){
+			// Runs only where Start found flight and instruction (not for levelno 0); stopInst makes
+			// this run once.
+			if(Application.loadedLevel==1 && !stopInst && flight != null){
 				flight.SetActive(true);
 				levelCompBtn.SetActive(false);
 				instruction.SetActive(true);

@@ -310,6 +310,7 @@ namespace UnityEngine
 		public static string[] SceneNames;
 		public static Action<int> BuildScene;
 		public static bool quit;
+		internal static bool fresh; // a scene loaded whose first frame, with its Start calls, has not run
 		internal static int scene;
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Call> invokes = new List<Call>();
@@ -345,6 +346,7 @@ namespace UnityEngine
 			invokes.Clear();
 			doomed.Clear();
 			scene = index;
+			fresh = true;
 			Console.WriteLine($"scene {index} {SceneNames[index]}");
 			BuildScene(index);
 			foreach (var o in objects.ToList()) Awake(o);
@@ -360,6 +362,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.deltaTime = FrameTime * Time.timeScale;
+			fresh = false;
 			Input.NextFrame();
 			var behaviours = objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(Live).ToList();
 			foreach (var b in behaviours.Where(b => !b.started && Live(b)))

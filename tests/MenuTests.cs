@@ -17,6 +17,8 @@ public class MenuTests : GameTest
 		Assert.DoesNotContain("scene 1", started);
 		Assert.Contains("scene 1 menu", Run("wait 0.1"));
 		Assert.DoesNotContain("AdsManager.init", Load(0));
+		Run("wait 2.98", "send menu rightButton"); // the menu loads in the last frame of the wait
+		Assert.False(Active("playBtn"));
 	}
 
 	[Fact]
@@ -115,13 +117,17 @@ public class MenuTests : GameTest
 	{
 		Load(1);
 		Run("send menu rightButton", "send menu rightButton");
-		Assert.True(Active("cars2") && !Active("cars1") && !Active("playBtn"));
+		Assert.True(Active("cars2") && !Active("cars1") && !Active("playBtn") && Active("videoButton"));
 		Assert.Equal("Clear Level 8 Or Watch Video", Text("lockText"));
 		Run("send menu rewardVideoButton");
 		Assert.True(Active("playBtn") && !LockShown);
 		Load(1);
 		Run("send menu rightButton", "send menu rightButton");
 		Assert.False(Active("playBtn"));
+		Run("send menu leftButton", "send menu leftButton");
+		Assert.False(Active("videoButton"));
+		Run("send menu leftButton");
+		Assert.True(Active("cars4") && Active("videoButton"));
 	}
 
 	[Fact]
@@ -144,7 +150,7 @@ public class MenuTests : GameTest
 	{
 		Load(1, ("levelComplete", 20));
 		Run("send menu leftButton");
-		Assert.True(Active("cars4") && Active("NewImgCar") && !Active("cars0"));
+		Assert.True(Active("cars4") && Active("NewImgCar") && !Active("cars0") && !Active("videoButton"));
 		Run("send menu rightButton");
 		Assert.True(Active("cars0") && !Active("cars4") && !Active("NewImgCar"));
 		Run("send menu leftButton", "send menu leftButton");
