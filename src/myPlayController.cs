@@ -107,8 +107,8 @@ public class myPlayController : MonoBehaviour {
 
 	bool a;
 	void Start (){
-		// -1 keeps the screen from dimming during play.
-		Screen.sleepTimeout=-1;
+		// Keeps the screen from dimming during play.
+		Screen.sleepTimeout=SleepTimeout.NeverSleep;
 		AdsManager.Instance.hideBanner ();
 		ins = this;
 		a=true;
