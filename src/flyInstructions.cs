@@ -4,7 +4,7 @@ public class flyInstructions : MonoBehaviour {
 
 	public GameObject flyButton, controlsBtns, playercar;
 	void Start () {
-		playercar.GetComponent<myPlayController>().TestFunction();
+		playercar.GetComponent<myPlayController>().turnCarForFlight();
 		flyButton.SetActive(true);
 		controlsBtns.SetActive(true);
 		// Play stays frozen until flyInstruction is called.

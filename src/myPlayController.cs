@@ -700,7 +700,7 @@ public class myPlayController : MonoBehaviour {
 	public void busLink() {
 		Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.appthree");
 	}
-	public void TestFunction()
+	public void turnCarForFlight()
 	{
 		playercar.transform.eulerAngles=new Vector3(airPlane.transform.eulerAngles.x-10,airPlane.transform.eulerAngles.y+90,airPlane.transform.eulerAngles.x);
 	}
