@@ -93,8 +93,6 @@ public class myPlayController : MonoBehaviour {
 	public GameObject tapImg;//tap image at the start of first level
 	public GameObject fireBtn;//fire button when mode is in car mode
 
-	int j;
-
 	public GameObject camera;//main camera of player
 
 	public GameObject loadingTxt;//loading text
@@ -640,7 +638,6 @@ public class myPlayController : MonoBehaviour {
 	
 	public void nextButtonMethod() {
 		loadingTxt.gameObject.SetActive (true);
-		j = PlayerPrefs.GetInt("levelno");
 		// Even levelno loads scene 5 and odd levelno loads scene 4; levelno is raised by one
 		// first, so the next scene's Start reads the new level. Values outside 0 to 19 only show
 		// the loading text.
@@ -654,7 +651,7 @@ public class myPlayController : MonoBehaviour {
 		    ||PlayerPrefs.GetInt("levelno")==14
 		    ||PlayerPrefs.GetInt("levelno")==16
 		    ||PlayerPrefs.GetInt("levelno")==18) {
-			PlayerPrefs.SetInt("levelno",j+1);
+			PlayerPrefs.SetInt("levelno",PlayerPrefs.GetInt("levelno")+1);
 			Application.LoadLevel(5);
 
 		} else if (PlayerPrefs.GetInt("levelno")==1 
@@ -667,7 +664,7 @@ public class myPlayController : MonoBehaviour {
 		           ||PlayerPrefs.GetInt("levelno")==15
 		           ||PlayerPrefs.GetInt("levelno")==17
 		           ||PlayerPrefs.GetInt("levelno")==19) {
-			PlayerPrefs.SetInt("levelno",j+1);
+			PlayerPrefs.SetInt("levelno",PlayerPrefs.GetInt("levelno")+1);
 			Application.LoadLevel(4);
 			
 		}
