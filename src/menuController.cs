@@ -41,9 +41,9 @@ public class menuController : MonoBehaviour {
         PlayerPrefs.DeleteKey("rewarded");
         // Each menu load starts in career mode. Only freeFlightButton sets this to 1.
         PlayerPrefs.SetInt("freeflight",0);
-         Color c = textBg.GetComponent<Image>().color;
+         Color c = textBg.color;
 		c.a =0;
-		textBg.GetComponent<Image>().color = c;
+		textBg.color = c;
 
 		soundOnImage = soundOn.GetComponent<Image>();
 		soundOffImage = soundOff.GetComponent<Image>();
@@ -382,9 +382,9 @@ public class menuController : MonoBehaviour {
 			
 			lockText.enabled = true;
 			lockText.text = "Clear Level 3 Or Watch Video ";
-			Color c = textBg.GetComponent<Image>().color;
+			Color c = textBg.color;
 			c.a =0.7f;
-			textBg.GetComponent<Image>().color = c;
+			textBg.color = c;
 			playBtn.SetActive(false);
 
 
@@ -394,9 +394,9 @@ public class menuController : MonoBehaviour {
             
             lockText.enabled = true;
             lockText.text = "Clear Level 8 Or Watch Video";
-            Color c = textBg.GetComponent<Image>().color;
+            Color c = textBg.color;
             c.a = 0.7f;
-            textBg.GetComponent<Image>().color = c;
+            textBg.color = c;
             playBtn.SetActive(false);
 			
 
@@ -405,9 +405,9 @@ public class menuController : MonoBehaviour {
 		{
 			lockText.enabled = true;
 			lockText.text = "Clear Level 13 Or Watch Video";
-			Color c = textBg.GetComponent<Image>().color;
+			Color c = textBg.color;
 			c.a =0.7f;
-			textBg.GetComponent<Image>().color = c;
+			textBg.color = c;
 			playBtn.SetActive(false);
 
 
@@ -415,9 +415,9 @@ public class menuController : MonoBehaviour {
 		{
 			lockText.enabled = true;
 			lockText.text = "Clear Level 15 Or Watch Video";
-			Color c = textBg.GetComponent<Image>().color;
+			Color c = textBg.color;
 			c.a =0.7f;
-			textBg.GetComponent<Image>().color = c;
+			textBg.color = c;
 			playBtn.SetActive(false);
 		}
 
@@ -425,9 +425,9 @@ public class menuController : MonoBehaviour {
 		else
 		{
 			lockText.enabled = false;
-			Color c = textBg.GetComponent<Image>().color;
+			Color c = textBg.color;
 			c.a =0f;
-			textBg.GetComponent<Image>().color = c;
+			textBg.color = c;
 			playBtn.SetActive(true);
 		}
     }

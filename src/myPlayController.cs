@@ -170,15 +170,15 @@ public class myPlayController : MonoBehaviour {
 		// Level 0 hides the flight, control and fire buttons and shows the tap and flight images
 		// instead.
 		if (PlayerPrefs.GetInt("levelno")==0) {
-			FlightBtn.gameObject.SetActive(false);
-			controlsBtns.gameObject.SetActive(false);
-			flightImg.gameObject.SetActive(true);
-			tapImg.gameObject.SetActive(true);
-			fireBtn.gameObject.SetActive(false);
+			FlightBtn.SetActive(false);
+			controlsBtns.SetActive(false);
+			flightImg.SetActive(true);
+			tapImg.SetActive(true);
+			fireBtn.SetActive(false);
 
 			no_of_cars = 1;
 			levelTime = 90;
-			levels[0].gameObject.SetActive(true);
+			levels[0].SetActive(true);
 		}
 
 		// Each pair of levels shares one map: levelno n uses levels[(n-1)/2 rounded up] and
@@ -187,7 +187,7 @@ public class myPlayController : MonoBehaviour {
 			
 			no_of_cars =2;
 			levelTime = 90;
-			levels[0].gameObject.SetActive(true);
+			levels[0].SetActive(true);
 			playercar.transform.position=spawnPoint[0].transform.position; // setting the spawn point of player
 			playercar.transform.rotation=spawnPoint[0].transform.rotation; // setting rotation of player
 		}
@@ -196,7 +196,7 @@ public class myPlayController : MonoBehaviour {
 			
 			no_of_cars = 3;
 			levelTime = 100;
-			levels[1].gameObject.SetActive(true);
+			levels[1].SetActive(true);
 			playercar.transform.position=spawnPoint[0].transform.position; // setting the spawn point of player
 			playercar.transform.rotation=spawnPoint[0].transform.rotation; // setting rotation of player
 		}
@@ -204,7 +204,7 @@ public class myPlayController : MonoBehaviour {
 			
 			no_of_cars = 4;
 			levelTime = 120;
-			levels[1].gameObject.SetActive(true);
+			levels[1].SetActive(true);
 			playercar.transform.position=spawnPoint[1].transform.position; // setting the spawn point of player
 			playercar.transform.rotation=spawnPoint[1].transform.rotation; // setting rotation of player
 		}
@@ -213,7 +213,7 @@ public class myPlayController : MonoBehaviour {
 			
 			no_of_cars = 3;
 			levelTime = 150;
-			levels[2].gameObject.SetActive(true);
+			levels[2].SetActive(true);
 			playercar.transform.position=spawnPoint[1].transform.position; // setting the spawn point of player
 			playercar.transform.rotation=spawnPoint[1].transform.rotation; // setting rotation of player
 		}
@@ -222,7 +222,7 @@ public class myPlayController : MonoBehaviour {
 			
 			no_of_cars = 5;
 			levelTime = 160;
-			levels[2].gameObject.SetActive(true);
+			levels[2].SetActive(true);
 			playercar.transform.position=spawnPoint[2].transform.position; // setting the spawn point of player
 			playercar.transform.rotation=spawnPoint[2].transform.rotation; // setting rotation of player
 		}
@@ -231,7 +231,7 @@ public class myPlayController : MonoBehaviour {
 			
 			no_of_cars = 5;
 			levelTime = 180;
-			levels[3].gameObject.SetActive(true);
+			levels[3].SetActive(true);
 			playercar.transform.position=spawnPoint[2].transform.position; // setting the spawn point of player
 			playercar.transform.rotation=spawnPoint[2].transform.rotation; // setting rotation of player
 		}
@@ -240,7 +240,7 @@ public class myPlayController : MonoBehaviour {
 			
 			no_of_cars = 6;
 			levelTime = 180;
-			levels[3].gameObject.SetActive(true);
+			levels[3].SetActive(true);
 			playercar.transform.position=spawnPoint[3].transform.position; // setting the spawn point of player
 			playercar.transform.rotation=spawnPoint[3].transform.rotation; // setting rotation of player
 		}
@@ -249,7 +249,7 @@ public class myPlayController : MonoBehaviour {
 			
 			no_of_cars = 5;
 			levelTime = 200;
-			levels[4].gameObject.SetActive(true);
+			levels[4].SetActive(true);
 			playercar.transform.position=spawnPoint[3].transform.position; // setting the spawn point of player
 			playercar.transform.rotation=spawnPoint[3].transform.rotation; // setting rotation of player
 		}
@@ -258,7 +258,7 @@ public class myPlayController : MonoBehaviour {
 			
 			no_of_cars = 8;
 			levelTime = 200;
-			levels[4].gameObject.SetActive(true);
+			levels[4].SetActive(true);
 			playercar.transform.position=spawnPoint[4].transform.position; // setting the spawn point of player
 			playercar.transform.rotation=spawnPoint[4].transform.rotation; // setting rotation of player
 		}
@@ -267,7 +267,7 @@ public class myPlayController : MonoBehaviour {
 			
 			no_of_cars = 7;
 			levelTime = 210;
-			levels[5].gameObject.SetActive(true);
+			levels[5].SetActive(true);
 			playercar.transform.position=spawnPoint[4].transform.position; // setting the spawn point of player
 			playercar.transform.rotation=spawnPoint[4].transform.rotation; // setting rotation of player
 		}
@@ -276,7 +276,7 @@ public class myPlayController : MonoBehaviour {
 			
 			no_of_cars = 9;
 			levelTime = 230;
-			levels[5].gameObject.SetActive(true);
+			levels[5].SetActive(true);
 			playercar.transform.position=spawnPoint[5].transform.position; // setting the spawn point of player
 			playercar.transform.rotation=spawnPoint[5].transform.rotation; // setting rotation of player
 		}
@@ -285,7 +285,7 @@ public class myPlayController : MonoBehaviour {
 			
 			no_of_cars = 8;
 			levelTime = 230;
-			levels[6].gameObject.SetActive(true);
+			levels[6].SetActive(true);
 			playercar.transform.position=spawnPoint[5].transform.position; // setting the spawn point of player
 			playercar.transform.rotation=spawnPoint[5].transform.rotation; // setting rotation of player
 		}
@@ -294,7 +294,7 @@ public class myPlayController : MonoBehaviour {
 			
 			no_of_cars = 10;
 			levelTime = 260;
-			levels[6].gameObject.SetActive(true);
+			levels[6].SetActive(true);
 			playercar.transform.position=spawnPoint[6].transform.position; // setting the spawn point of player
 			playercar.transform.rotation=spawnPoint[6].transform.rotation; // setting rotation of player
 		}
@@ -302,7 +302,7 @@ public class myPlayController : MonoBehaviour {
 			
 			no_of_cars = 10;
 			levelTime = 250;
-			levels[7].gameObject.SetActive(true);
+			levels[7].SetActive(true);
 			playercar.transform.position=spawnPoint[6].transform.position; // setting the spawn point of player
 			playercar.transform.rotation=spawnPoint[6].transform.rotation; // setting rotation of player
 		}
@@ -310,7 +310,7 @@ public class myPlayController : MonoBehaviour {
 			
 			no_of_cars = 11;
 			levelTime = 250;
-			levels[7].gameObject.SetActive(true);
+			levels[7].SetActive(true);
 			playercar.transform.position=spawnPoint[7].transform.position; // setting the spawn point of player
 			playercar.transform.rotation=spawnPoint[7].transform.rotation; // setting rotation of player
 		}
@@ -319,7 +319,7 @@ public class myPlayController : MonoBehaviour {
 			
 			no_of_cars = 11;
 			levelTime = 260;
-			levels[8].gameObject.SetActive(true);
+			levels[8].SetActive(true);
 			playercar.transform.position=spawnPoint[7].transform.position; // setting the spawn point of player
 			playercar.transform.rotation=spawnPoint[7].transform.rotation; // setting rotation of player
 		}
@@ -328,7 +328,7 @@ public class myPlayController : MonoBehaviour {
 			
 			no_of_cars = 14;
 			levelTime = 280;
-			levels[8].gameObject.SetActive(true);
+			levels[8].SetActive(true);
 			playercar.transform.position=spawnPoint[8].transform.position; // setting the spawn point of player
 			playercar.transform.rotation=spawnPoint[8].transform.rotation; // setting rotation of player
 		}
@@ -337,7 +337,7 @@ public class myPlayController : MonoBehaviour {
 			
 			no_of_cars = 12;
 			levelTime = 260;
-			levels[9].gameObject.SetActive(true);
+			levels[9].SetActive(true);
 			playercar.transform.position=spawnPoint[8].transform.position; // setting the spawn point of player
 			playercar.transform.rotation=spawnPoint[8].transform.rotation; // setting rotation of player
 		}
@@ -346,7 +346,7 @@ public class myPlayController : MonoBehaviour {
 			
 			no_of_cars = 14;
 			levelTime = 230;
-			levels[9].gameObject.SetActive(true);
+			levels[9].SetActive(true);
 			playercar.transform.position=spawnPoint[9].transform.position; // setting the spawn point of player
 			playercar.transform.rotation=spawnPoint[9].transform.rotation; // setting rotation of player
 		}
@@ -406,7 +406,7 @@ public class myPlayController : MonoBehaviour {
 		isRightBtn=false;
 
 		
-		camera.gameObject.SetActive (true);
+		camera.SetActive (true);
 		
 	}
 	
@@ -515,7 +515,7 @@ public class myPlayController : MonoBehaviour {
 		// small z offset, so the two do not overlap when swapped.
 		isCar = !isCar;
 		if (isCar) {
-			controlBg.gameObject.SetActive(true);
+			controlBg.SetActive(true);
 			playercar.transform.position = new Vector3 (airPlane.transform.position.x, airPlane.transform.position.y - 0.627f, airPlane.transform.position.z - 0.55f);
 			playercar.transform.rotation = airPlane.transform.rotation;
 			airPlane.SetActive (false);
@@ -523,7 +523,7 @@ public class myPlayController : MonoBehaviour {
 			race.SetActive (true);
 			brake.SetActive (true);
 		} else {
-			controlBg.gameObject.SetActive(false);
+			controlBg.SetActive(false);
 			airPlane.transform.position = new Vector3 (playercar.transform.position.x, playercar.transform.position.y + 0.627f, playercar.transform.position.z + 0.53f);
 			airPlane.transform.rotation = playercar.transform.rotation;
 			playercar.SetActive (false);
@@ -617,11 +617,11 @@ public class myPlayController : MonoBehaviour {
 	} 
 
 	public void homeButton() { // to load levels menu
-		loadingTxt.gameObject.SetActive (true);
+		loadingTxt.SetActive (true);
 		Application.LoadLevel(2);
 	}
 	public void restartButton() { // to restart current level
-		loadingTxt.gameObject.SetActive (true);
+		loadingTxt.SetActive (true);
 		// Reloading the current scene runs Start again, which resets the static flags and button
 		// states.
 		Application.LoadLevel(Application.loadedLevel);
@@ -637,7 +637,7 @@ public class myPlayController : MonoBehaviour {
 	}
 	
 	public void nextButtonMethod() {
-		loadingTxt.gameObject.SetActive (true);
+		loadingTxt.SetActive (true);
 		// Even levelno loads scene 5 and odd levelno loads scene 4; levelno is raised by one
 		// first, so the next scene's Start reads the new level. Values outside 0 to 19 only show
 		// the loading text.

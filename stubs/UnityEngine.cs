@@ -40,7 +40,6 @@ namespace UnityEngine
 			if (inScene) Engine.objects.Add(this);
 		}
 
-		public GameObject gameObject => this;
 		internal bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public void SetActive(bool value) => activeSelf = value;
 		public bool CompareTag(string tag) => this.tag == tag;
